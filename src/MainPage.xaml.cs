@@ -32,6 +32,7 @@ namespace Stepper
         public MainPage()
         {
             this.InitializeComponent();
+            this.Unloaded += MainPage_Unloaded;
             InitGPIO();
             this.step1();
             this.step2();
@@ -75,7 +76,7 @@ namespace Stepper
         }
 
 
-        private async void step1()
+        private async Task step1()
         {
             this.yellowPin.Write(GpioPinValue.Low);
             this.redPin.Write(GpioPinValue.High);
@@ -84,7 +85,7 @@ namespace Stepper
             await Task.Delay(1 * 1000);
         }
 
-        private async void step2()
+        private async Task step2()
         {
             this.yellowPin.Write(GpioPinValue.Low);
             this.redPin.Write(GpioPinValue.High);
@@ -93,7 +94,7 @@ namespace Stepper
             await Task.Delay(1 * 1000);
         }
 
-        private async void step3()
+        private async Task step3()
         {
             this.yellowPin.Write(GpioPinValue.High);
             this.redPin.Write(GpioPinValue.Low);
@@ -102,7 +103,7 @@ namespace Stepper
             await Task.Delay(1 * 1000);
         }
 
-        private async void step4()
+        private async Task step4()
         {
             this.yellowPin.Write(GpioPinValue.High);
             this.redPin.Write(GpioPinValue.Low);
@@ -124,28 +125,28 @@ namespace Stepper
         {
                 for (int i = 0; i <= 11; i = i + 1)
                 {
-                    this.step1();
-                    this.step2();
-                    this.step3();
-                    this.step4();
+                    await this.step1();
+                    await this.step2();
+                    await this.step3();
+                    await this.step4();
                 }
                 this.stopMotor();
                 await Task.Delay(1 * 1000);
                 for (int i = 0; i <= 11; i = i + 1)
                 {
-                    this.step3();
-                    this.step2();
-                    this.step1();
-                    this.step4();
+                    await this.step3();
+                    await this.step2();
+                    await this.step1();
+                    await this.step4();
                 }
                 this.stopMotor();
                 await Task.Delay(1 * 1000);
                 for (int i = 0; i <= 11; i = i + 1)
                 {
-                    this.step4();
-                    this.step3();
-                    this.step2();
-                    this.step1();
+                    await this.step4();
+                    await this.step3();
+                    await this.step2();
+                    await this.step1();
                 }
                 this.stopMotor();
                 await Task.Delay(1 * 1000);
